@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// Callbacks a platform ad client raises for load, failure, open, close and leave events.
+    /// </summary>
+    internal interface IAdListener
+    {
+        void FireAdLoaded();
+
+        void FireAdFailedToLoad(string message);
+
+        void FireAdOpened();
+
+        void FireAdClosing();
+
+        void FireAdClosed();
+
+        void FireAdLeftApplication();
+    }
+}
