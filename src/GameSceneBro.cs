@@ -233,8 +233,8 @@ public class GameSceneBro : MonoBehaviour
     
     private void ShowLives()
     {
-        // Only the icon for the new count is hidden, so this relies on lives dropping one at a
-        // time from 3. Case 3 turns all three back on.
+        // A level can start with fewer than three lives while all three icons show, so cases 2
+        // and 1 hide every icon above the count. Case 3 turns all three back on.
         switch (GameManager.instance.lives)
         {
             case 3:
@@ -249,6 +249,7 @@ public class GameSceneBro : MonoBehaviour
         
             case 1:
                 Life2.SetActive(false);  
+                Life3.SetActive(false);  
                 break;
              
           case 0:
