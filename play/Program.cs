@@ -22,7 +22,7 @@ static class Program
             {
                 case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
                     Engine.Run(seconds);
-                    Console.WriteLine(Screen(game));
+                    Console.WriteLine(Screen(Find<GameSceneBro>()));
                     break;
                 case "start" when Find<MenuBro>(): Find<MenuBro>().StartNewGame(); break;
                 case "more" when links: links.MoreGames(); break;

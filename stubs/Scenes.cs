@@ -73,7 +73,7 @@ static class Scenes
         game.bulletPrefab = Projectile("Bullet");
 
         // The solid box takes invader shots; the trigger box tells invaders that they touch the ship.
-        GameObject ship = Make("Ship", 0, -14);
+        GameObject ship = Make("Ship", 0, -50);
         ship.tag = "Player";
         ship.AddComponent<Collider>().size = new Vector3(2, 2, 2);
         Collider reach = ship.AddComponent<Collider>();
@@ -85,9 +85,10 @@ static class Scenes
         game.muzzle = Make("Muzzle", 0, 2, ship.transform).transform;
         game.shipModel = ship;
 
-        Border("LeftBorder", -13, 0, new Vector3(2, 200, 20));
-        Border("RightBorder", 13, 0, new Vector3(2, 200, 20));
-        Border("LowBorder", 0, -40, new Vector3(60, 48, 20));
+        // Room for the formation to step down six times before it reaches the ship's height.
+        Border("LeftBorder", -20, 0, new Vector3(2, 200, 20));
+        Border("RightBorder", 20, 0, new Vector3(2, 200, 20));
+        Border("LowBorder", 0, -76, new Vector3(60, 48, 20));
 
         game.scoreText = Make("ScoreText", 0, 20).AddComponent<Text>();
         game.greetPanel = Panel("GreetPanel", "GreetText", out game.greetText);

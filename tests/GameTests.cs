@@ -34,7 +34,7 @@ public class GameTests : Play
         Run(3.1f);
         Assert.Equal("Top score:    000000", Find<MenuBro>().topScoreText.text);
         GameSceneBro game = NewGame();
-        Run(1.4f);
+        ShootOne(game);
         Assert.Equal(10, GameManager.instance.currentScore);
         Move(Invaders[0], GameObject.Find("LowBorder"));
         game.ChooseNO();
@@ -81,18 +81,17 @@ public class GameTests : Play
         GameSceneBro game = NewGame();
         GameObject top = Invaders.OrderBy(i => i.transform.position.y).Last();
         float before = Stride(top);
-        Run(0.82f);
+        Run(0.88f);
         Assert.Empty(Named("Bullet"));
-        Run(0.16f);
+        Run(0.1f);
         Assert.Single(Named("Bullet"));
-        Run(0.4f);
-        Assert.Empty(Named("Bullet"));
+        Run(0.5f);
+        Assert.Equal(2, Named("Bullet").Length);
+        ShootOne(game);
         Assert.Equal(17, game.alienNumber);
         Assert.Equal("000010", game.scoreText.text);
         Assert.Single(Named("Explosion"));
         Assert.Equal(before + 0.02f, Stride(top), 3);
-        Run(0.1f);
-        Assert.Single(Named("Bullet"));
     }
 
     [Fact]
@@ -181,7 +180,7 @@ public class GameTests : Play
             Assert.True(game.greetPanel.activeSelf);
             Assert.Equal("Level " + Math.Min(level + 1, 8) + " is clear\n\nGood Job", game.greetText.text);
             Run(0.2f);
-            Assert.Equal(-14, game.shipModel.transform.position.y);
+            Assert.Equal(-50, game.shipModel.transform.position.y);
             Run(2.16f);
             Assert.Equal(20, game.shipModel.transform.position.y);
             Assert.Same(game, Find<GameSceneBro>());
@@ -210,7 +209,7 @@ public class GameTests : Play
         Assert.InRange(Find<RotatePlanet>().transform.eulerAngles.y, 9, 11);
         Assert.Equal(Time.time * 0.1f, Find<CycleBG>().GetComponent<Renderer>().material.mainTextureOffset.y, 2);
 
-        NewGame();
+        GameSceneBro game = NewGame();
         InvaderAnim frames = Invaders[0].GetComponent<InvaderAnim>();
         bool shown = frames.frame1.activeSelf;
         Assert.NotEqual(shown, frames.frame2.activeSelf);
@@ -218,7 +217,7 @@ public class GameTests : Play
         Assert.NotEqual(shown, frames.frame1.activeSelf);
         Assert.NotEqual(frames.frame1.activeSelf, frames.frame2.activeSelf);
 
-        Run(0.6f);
+        ShootOne(game);
         GameObject explosion = Named("Explosion").Single();
         Run(1.7f);
         Assert.True(explosion);

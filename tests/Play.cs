@@ -60,6 +60,12 @@ public abstract class Play : IDisposable
         }
     }
 
+    protected static void ShootOne(GameSceneBro game)
+    {
+        GameObject target = Invaders[0];
+        HoldInLineOfFire(game, () => new[] { target }, () => !target);
+    }
+
     // Shoots every invader, stepping the ship aside after each kill so that a red invader's last
     // shot misses it.
     protected static void ShootAll(GameSceneBro game)
