@@ -74,14 +74,9 @@ public abstract class Play : IDisposable
         {
             int left = game.alienNumber;
             HoldInLineOfFire(game, () => Invaders, () => game.alienNumber < left);
-            StepAside();
+            Find<ShipController>().MoveRight(true);
+            Run(0.2f);
+            Find<ShipController>().MoveRight(false);
         }
-    }
-
-    protected static void StepAside()
-    {
-        Find<ShipController>().MoveRight(true);
-        Run(0.2f);
-        Find<ShipController>().MoveRight(false);
     }
 }
