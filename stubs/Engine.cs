@@ -80,7 +80,7 @@ namespace UnityEngine
         {
             steps++;
             Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
-            foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
+            foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => !b.started))
             {
                 b.started = true;
                 Send(b, "Start");
@@ -135,11 +135,12 @@ namespace UnityEngine
         // Live, active objects of the loaded scenes; prefabs are not among them.
         internal static IEnumerable<GameObject> Live() { return objects.Where(o => o.activeInHierarchy); }
 
-        static List<MonoBehaviour> Behaviours() { return Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList(); }
+        // The components of a kind on live, active objects.
+        internal static List<T> Live<T>() { return Live().SelectMany(o => o.components.OfType<T>()).ToList(); }
 
         static void SendAll(string message)
         {
-            foreach (MonoBehaviour b in Behaviours().Where(b => b.started))
+            foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => b.started))
                 Send(b, message);
         }
 
@@ -160,10 +161,10 @@ namespace UnityEngine
         // on either side, or, between solid colliders, when one of them has a Rigidbody.
         static void Physics()
         {
-            foreach (Rigidbody body in Live().SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
+            foreach (Rigidbody body in Live<Rigidbody>())
                 body.transform.position += body.velocity * Time.deltaTime;
 
-            List<Collider> colliders = Live().SelectMany(o => o.components.OfType<Collider>()).ToList();
+            List<Collider> colliders = Live<Collider>();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
             {

@@ -39,7 +39,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            return Engine.Live().SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+            return Engine.Live<Component>().FirstOrDefault(type.IsInstanceOfType);
         }
     }
 
