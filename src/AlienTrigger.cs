@@ -19,22 +19,21 @@ public class AlienTrigger : MonoBehaviour
 	public Vector3 bornPosition = new Vector3(0f, 0f, 0f);	
 	
 	private static float horizontalSpeed = 0f;
-	/// <summary>
-	/// Static initializers read GameManager.instance once, the first time this class is used, not
-	/// again at each Start.
-	/// </summary>
-	private static float horizontalSpeedMultiplier = GameManager.instance.currentLevelHorizontalSpeedMultiplier;
-	private static float verticalSpeed = GameManager.instance.currentLevelVerticalSpeed;
-	private static float shootChance = GameManager.instance.currentLevelAlienFireChance;
+	private static float horizontalSpeedMultiplier = 0f;
+	private static float verticalSpeed = 0f;
+	private static float shootChance = 0f;
 
 	private int armor = 2;
 	private GameSceneBro lilBro;
 	
 	void Start()
 	{
-		// horizontalSpeed is shared, so each invader's Start resets the whole formation to the
-		// level's start speed.
+		// These are shared, so each invader's Start sets the whole formation to the current
+		// level's values and resets it to the level's start speed.
 		horizontalSpeed = GameManager.instance.currentLevelHorizontalStartSpeed;
+		horizontalSpeedMultiplier = GameManager.instance.currentLevelHorizontalSpeedMultiplier;
+		verticalSpeed = GameManager.instance.currentLevelVerticalSpeed;
+		shootChance = GameManager.instance.currentLevelAlienFireChance;
 		
         lilBro = GameObject.Find("_LocalBro").GetComponent<GameSceneBro>();
         bornPosition = gameObject.transform.position;
@@ -81,7 +80,7 @@ public class AlienTrigger : MonoBehaviour
 			needMoveDown = true;
 			}
 			
-		if (other.gameObject.tag == "LowBorder" && !lilBro.gameOverIsLoaded) 
+		if (other.gameObject.tag == "LowBorder" && !lilBro.gameOverIsLoaded && !lilBro.gameOverPanel.activeSelf) 
 			{ 
 			lilBro.ChooseDestiny();
 			}

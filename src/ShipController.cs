@@ -85,13 +85,14 @@ if(movingLeft && movingRight)
 	public void MoveLeft(bool pressed)
 	{
 		movingLeft = pressed;
-		moving = -1;
+		// Letting go turns the way to the other button, which may still be held.
+		moving = pressed ? -1 : 1;
 	}
 
 	public void MoveRight(bool pressed)
 	{
 		movingRight = pressed;
-		moving = 1;
+		moving = pressed ? 1 : -1;
 	}
 
 	void OnCollisionEnter(Collision other)

@@ -151,6 +151,15 @@ public class GameTests : Play
         Run(2f);
         Assert.InRange(model.position.x, 8.91f, 9.2f);
         Assert.InRange(model.eulerAngles.y, 309, 316);
+
+        // Left held while right is tapped: the ship still goes left.
+        ship.MoveRight(false);
+        ship.MoveLeft(true);
+        ship.MoveRight(true);
+        ship.MoveRight(false);
+        float x = model.position.x;
+        Run(0.5f);
+        Assert.Equal(x - 5, model.position.x, 1);
     }
 
     [Fact]
@@ -187,6 +196,26 @@ public class GameTests : Play
             Run(0.7f);
         }
         Assert.Equal(7, GameManager.instance.currentLevel);
+    }
+
+    [Fact]
+    public void ALaterLevelStepsUpSpeedAndDropsByItsOwnSettings()
+    {
+        var levels = (System.Collections.Generic.List<LevelInfo>)typeof(GameManager)
+            .GetField("Levels", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameManager.instance);
+        levels[1].HorizontalSpeedMultiplier = 3;
+        levels[1].VerticalSpeed = 4;
+        ShootAll(NewGame());
+        Run(3.2f);
+        GameSceneBro game = Find<GameSceneBro>();
+        Transform top = Invaders.OrderBy(i => i.transform.position.y).Last().transform;
+        float before = Stride(top.gameObject);
+        ShootOne(game);
+        Assert.Equal(before + 0.06f, Stride(top.gameObject), 3);
+        float y = top.position.y;
+        for (int i = 0; i < 200 && top.position.y == y; i++)
+            Run(0.02f);
+        Assert.Equal(y - 4, top.position.y, 3);
     }
 
     [Fact]
