@@ -148,12 +148,9 @@ public class GameSceneBro : MonoBehaviour
     }
      
     
-    private void CreateLineOfGray (int rawNumber)                       
+    private void CreateLineOfGray (int rowNumber)                       
     {
-        Vector3 startPos = new Vector3 (0f, 0f , 0f);
-        
-        startPos = startPosition;
-        startPos = startPos + raw * rawNumber;
+        Vector3 startPos = startPosition + raw * rowNumber;
         
         // Six invaders 2.7 apart span x from -6.94 to 6.56.
         for (int i = 0; i < 6; i++)
@@ -167,12 +164,9 @@ public class GameSceneBro : MonoBehaviour
         alienNumber = alienNumber + 6;
     }
     
-    private void CreateLineOfRed (int rawNumber)                       
+    private void CreateLineOfRed (int rowNumber)                       
     {
-        Vector3 startPos = new Vector3 (0f, 0f , 0f);
-        
-        startPos = startPosition;
-        startPos = startPos + raw * rawNumber;
+        Vector3 startPos = startPosition + raw * rowNumber;
         
         for (int i = 0; i < 6; i++)
         {
@@ -184,12 +178,12 @@ public class GameSceneBro : MonoBehaviour
         alienNumber = alienNumber + 6;
     }
     
-    private void CreateLineOfArmored (int rawNumber)                       
+    private void CreateLineOfArmored (int rowNumber)                       
     {                       
         // Armored rows hold four invaders from x -4 to 4.1, roughly centered under the six-wide
         // rows.
         Vector3 startPos = new Vector3(-4f, 12.69f, 8.9f);
-        startPos = startPos + raw * rawNumber;
+        startPos = startPos + raw * rowNumber;
         
         for (int i = 0; i < 4; i++)
         {
