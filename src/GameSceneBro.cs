@@ -189,7 +189,7 @@ public class GameSceneBro : MonoBehaviour
         {
             Vector3 alienOffset = new Vector3 (2.7f, 0f ,0f);
             
-            alien2Clone = Instantiate(alien3, startPos + alienOffset * i, alien3.transform.rotation) as GameObject;
+            alien3Clone = Instantiate(alien3, startPos + alienOffset * i, alien3.transform.rotation) as GameObject;
         }
         
         alienNumber = alienNumber + 4;
